@@ -1,5 +1,5 @@
 /*
- * Cycles the active weapon among this object's child transforms while the game is in the Playing
+ * Cycles the active weapon among this object's child transforms while the game is in the Ingame
  * state, so exactly one child is active at a time. The selected index follows child order, not the
  * weapons list. Buying a weapon reparents it from the list under this transform and selects it as
  * the last child.
@@ -23,7 +23,7 @@ public class WeaponSwitching : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (LevelManager.levelManager.stateGame != LevelManager.StateGame.Playing)
+        if (LevelManager.levelManager.stateGame != LevelManager.TypeState.Ingame)
             return;
 
     #region  Switch Weapon
