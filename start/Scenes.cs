@@ -22,7 +22,7 @@ public static class Scenes
 		return label;
 	}
 
-	static Image Button(string name, Transform parent, Sprite sprite = null)
+	static Image Picture(string name, Transform parent, Sprite sprite = null)
 	{
 		Image image = Make(name, parent).AddComponent<Image>();
 		image.sprite = sprite;
@@ -100,7 +100,7 @@ public static class Scenes
 		hud.healthText = Label("HealthText", hud.transform);
 		hud.levelText = Label("LevelText", hud.transform);
 		hud.cashText = Label("CashText", hud.transform);
-		hud.amountBullets = Button("Bullets", hud.transform, new Sprite { name = "Ring" });
+		hud.amountBullets = Picture("Bullets", hud.transform, new Sprite { name = "Ring" });
 
 		// Resume y Options llaman a Level (Temp, PanelOptions); MainMenu y Exit a este ScenesManager
 		levelManager.escapeMenu = Make("PauseMenu");
@@ -113,7 +113,7 @@ public static class Scenes
 		(shop.locked, shop.bought, shop.toSale) = (locked, bought, toSale);
 		foreach (string weapon in new[] { "Rifle", "Spas", "C1" })
 		{
-			shop.weapon.Add(Button(weapon + "Button", shop.transform));
+			shop.weapon.Add(Picture(weapon + "Button", shop.transform));
 		}
 		UpgradeManager upgrades = Make("Upgrades").AddComponent<UpgradeManager>();
 		(upgrades.locked, upgrades.bought, upgrades.toSale) = (locked, bought, toSale);
@@ -121,7 +121,7 @@ public static class Scenes
 		{
 			for (int tier = 0; tier < 3; tier++)
 			{
-				buttons.Add(Button(branch + tier, upgrades.transform));
+				buttons.Add(Picture(branch + tier, upgrades.transform));
 			}
 		}
 		upgrades.barMaxExp = Make("ExpBarMax", upgrades.transform).AddComponent<RectTransform>();
