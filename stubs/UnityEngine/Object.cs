@@ -101,7 +101,7 @@ namespace UnityEngine
 		public void SendMessage(string methodName, object value = null)
 		{
 			int parameters = value == null ? 0 : 1;
-			var receivers = components.SelectMany(c => c.GetType().GetMethods(MonoBehaviour.Any).Where(m => m.Name == methodName && m.GetParameters().Length == parameters)
+			var receivers = components.OfType<MonoBehaviour>().SelectMany(c => c.GetType().GetMethods(MonoBehaviour.Any).Where(m => m.Name == methodName && m.GetParameters().Length == parameters)
 				.Select(m => (c, m))).ToList();
 			if (receivers.Count == 0)
 			{
