@@ -6,9 +6,9 @@ using UnityEngine.UI;
 using Xunit;
 
 // Each test plays the scenes as the start lays them out: MainMenu, then City, driven by the start's commands.
-public class JobTests
+public class GameTests
 {
-	public JobTests()
+	public GameTests()
 	{
 		Play.Start();
 		Run("click Menu City", "wait 0.1");
